@@ -12,7 +12,7 @@ public class ChangeOverworldColor : MonoBehaviour
     {
         // The tile tint darkens with world and level; for world 1, level 1 it is pure white, and
         // level 2 lowers green and blue by 0.1 each.
-        tileColor = new Color(1 - (Game.worldIndex - 1f) * 0.05f, 1 - (Game.levelIndex - 1f) * 0.1f - (Game.worldIndex - 1f) * 0.05f, 1 - (Game.levelIndex - 1f) * 0.1f - (Game.worldIndex - 1f) * 0.9f, 1);
+        tileColor = new Color(1 - (Game.worldIndex - 1f) * 0.05f, 1 - (Game.levelIndex - 1f) * 0.1f - (Game.worldIndex - 1f) * 0.05f, 1 - (Game.levelIndex - 1f) * 0.1f - (Game.worldIndex - 1f) * 0.05f, 1);
         headerColor = new Color((float)65/255, (float)65/255 - (Game.levelIndex - 1f) * 0.1f, (float)65/255 - (Game.levelIndex - 1f) * 0.1f, 1);
         // Grey step of one ninth per world, so world 10 would reach black.
         numberBackgroundColor = new Color(1 - (Game.worldIndex - 1f) * (float)1/9, 1 - (Game.worldIndex - 1f) * (float)1/9, 1 - (Game.worldIndex - 1f) * (float)1/9, 1);

@@ -12,9 +12,8 @@ public class InteractiveTile : MonoBehaviour
         // itself.
         if (transform.position == Game.bossTilePos) Destroy(gameObject);
 
-        // Range(0, 100) returns 0 to 99 and the test is inclusive, so an itemroomRNG of 0 still
-        // gives a 1 in 100 chance.
-        if (Random.Range(0, 100) <= Game.itemroomRNG)
+        // Range(0, 100) returns 0 to 99, so itemroomRNG is the chance in percent.
+        if (Random.Range(0, 100) < Game.itemroomRNG)
         {
             GetComponent<SpriteRenderer>().sprite = sprite[1];
             isItemRoom = true;
@@ -41,7 +40,7 @@ public class InteractiveTile : MonoBehaviour
         }
         else
         {
-            if (Random.Range(0, 100) <= Game.battleRNG)
+            if (Random.Range(0, 100) < Game.battleRNG)
             {
                 Game.isBoss = false;
                 Game.LoadThatScene(2);
