@@ -101,13 +101,14 @@ public static class Engine
     static void Trigger()
     {
         List<BoxCollider2D> boxes = Object.FindObjectsOfType<BoxCollider2D>().Where(b => b.enabled).ToList();
+        bool[] body = boxes.Select(b => b.GetComponent<Rigidbody2D>() != null).ToArray();
         HashSet<(BoxCollider2D, BoxCollider2D)> now = new();
         for (int i = 0; i < boxes.Count; i++)
         {
             for (int j = i + 1; j < boxes.Count; j++)
             {
                 BoxCollider2D a = boxes[i], b = boxes[j];
-                if (a.GetComponent<Rigidbody2D>() == null && b.GetComponent<Rigidbody2D>() == null || !Overlap(a, b)) continue;
+                if (!body[i] && !body[j] || !Overlap(a, b)) continue;
                 now.Add((a, b));
                 if (touching.Contains((a, b))) continue;
                 Enter(a, b);
