@@ -26,21 +26,9 @@ public class Shoppingspree : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// SwordCardOnPress
-    /// </summary>
     public void OnSwordCardPress() { OnCardPress(0); }    
-    /// <summary>
-    /// ShieldCardOnPress
-    /// </summary>
     public void OnShieldCardPress() { OnCardPress(1); }
-    /// <summary>
-    /// HeartCardOnPress
-    /// </summary>
     public void OnHeartCardPress() { OnCardPress(2); }
-    /// <summary>
-    /// PotionCardOnPress
-    /// </summary>
     public void OnPotionCardPress() {  OnCardPress(3); }
 
     public void Return()
