@@ -42,9 +42,7 @@ public static class SaveSystem
         string path = Application.persistentDataPath + "/Saved_Game" + where + ".sav";
         if (File.Exists(path))
         {
-            PlayerSave data = JsonUtility.FromJson<PlayerSave>(File.ReadAllText(path));
-
-            return data;
+            return JsonUtility.FromJson<PlayerSave>(File.ReadAllText(path));
         }
         else
         {
